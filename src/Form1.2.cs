@@ -359,40 +359,7 @@ namespace CLRMenuEditor
             rawXML.AppendLine("</control>");
             rawXML.AppendLine("");
 
-            //USE RSSFEED
-            if (rssFeedEnabled.Equals("True"))
-            {
-                //RSS OVERLAY
-                rawXML.AppendLine("<control>");
-                rawXML.AppendLine("  <description>RSS Overlay</description>");
-                rawXML.AppendLine("  <type>image</type>");
-                rawXML.AppendLine("  <id>0</id>");
-                rawXML.AppendLine("  <posX>506</posX>");
-                rawXML.AppendLine("  <posY>692</posY>");
-                rawXML.AppendLine("  <width>775</width>");
-                rawXML.AppendLine("  <height>29</height>");
-                rawXML.AppendLine("  <shouldCache>true</shouldCache>");
-                rawXML.AppendLine("  <texture>overlay.rss.png</texture>");
-                rawXML.AppendLine("</control>");
-                rawXML.AppendLine("");
-
-                //RSS ITEMS
-                rawXML.AppendLine("<control>");
-                rawXML.AppendLine("  <description>RSS Items</description>");
-                rawXML.AppendLine("  <type>fadelabel</type>");
-                rawXML.AppendLine("  <id>0</id>");
-                rawXML.AppendLine("  <width>790</width>");
-                rawXML.AppendLine("  <height>50</height>");
-                rawXML.AppendLine("  <posY>694</posY>");
-                rawXML.AppendLine("  <posX>540</posX>	");
-                rawXML.AppendLine("  <font>font14</font>");
-                rawXML.AppendLine("  <textcolor>FFFFFFFF</textcolor>");
-                rawXML.AppendLine("  <label>#infoservice.feed.titles</label>");
-                rawXML.AppendLine("  <wrapString> :: </wrapString>");
-                rawXML.AppendLine("</control>");
-                rawXML.AppendLine("");
-            
-            }
+            writeRssFeed();
             // As in writePlugins, this import does not depend on the feed flag.
             rawXML.AppendLine("<import>basichome.menu.xml</import> ");
 
@@ -448,6 +415,235 @@ namespace CLRMenuEditor
             rawXML.AppendLine("</controls>");
             rawXML.AppendLine("</window>");
 
+        }
+
+        /// <summary>
+        /// Appends the RSS overlay and feed controls to rawXML when rssFeedEnabled is "True". Used
+        /// by writeHome and writeBasichome.
+        /// </summary>
+        private void writeRssFeed()
+        {
+            //USE RSSFEED
+            if (rssFeedEnabled.Equals("True"))
+            {
+                //RSS OVERLAY
+                rawXML.AppendLine("<control>");
+                rawXML.AppendLine("  <description>RSS Overlay</description>");
+                rawXML.AppendLine("  <type>image</type>");
+                rawXML.AppendLine("  <id>0</id>");
+                rawXML.AppendLine("  <posX>506</posX>");
+                rawXML.AppendLine("  <posY>692</posY>");
+                rawXML.AppendLine("  <width>775</width>");
+                rawXML.AppendLine("  <height>29</height>");
+                rawXML.AppendLine("  <shouldCache>true</shouldCache>");
+                rawXML.AppendLine("  <texture>overlay.rss.png</texture>");
+                rawXML.AppendLine("</control>");
+                rawXML.AppendLine("");
+
+                //RSS ITEMS
+                rawXML.AppendLine("<control>");
+                rawXML.AppendLine("  <description>RSS Items</description>");
+                rawXML.AppendLine("  <type>fadelabel</type>");
+                rawXML.AppendLine("  <id>0</id>");
+                rawXML.AppendLine("  <width>790</width>");
+                rawXML.AppendLine("  <height>50</height>");
+                rawXML.AppendLine("  <posY>694</posY>");
+                rawXML.AppendLine("  <posX>540</posX>	");
+                rawXML.AppendLine("  <font>font14</font>");
+                rawXML.AppendLine("  <textcolor>FFFFFFFF</textcolor>");
+                rawXML.AppendLine("  <label>#infoservice.feed.titles</label>");
+                rawXML.AppendLine("  <wrapString> :: </wrapString>");
+                rawXML.AppendLine("</control>");
+                rawXML.AppendLine("");
+            
+            }
+        }
+
+        /// <summary>
+        /// Appends a menu import file to rawXML: one button a menu item, in list order, in a row
+        /// at posY. A button's id is its item's id plus 700, so the first is 61700, the target of
+        /// the home menu's onleft and onright; left and right lead to its neighbours, round the
+        /// ends. With showCaptions each item's two captions are written under the row, shown while
+        /// its button has focus.
+        /// </summary>
+        private void writeBasichomeMenu(int posY, bool showCaptions)
+        {
+            //GENERATE BASICHOME MENU
+            rawXML.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>");
+            rawXML.AppendLine("<window>");
+            rawXML.AppendLine("<controls>");
+            rawXML.AppendLine(" ");
+
+            int posX = 40;
+            for (int i = 0; i < menuItems1.Count; i++)
+            {
+                menuItem item = menuItems1[i];
+                int id = Int32.Parse(item.id) + 700;
+                int width = GetMenuLength(item.name) * 14 + 30;
+                rawXML.AppendLine("<control>");
+                rawXML.AppendLine("  <description>Menu Item " + i + "</description>");
+                rawXML.AppendLine("  <type>button</type>");
+                rawXML.AppendLine("  <id>" + id + "</id>");
+                rawXML.AppendLine("  <posX>" + posX + "</posX>");
+                rawXML.AppendLine("  <posY>" + posY + "</posY>");
+                rawXML.AppendLine("  <width>" + width + "</width>");
+                rawXML.AppendLine("  <height>40</height>");
+                rawXML.AppendLine("  <textureFocus>-</textureFocus>");
+                rawXML.AppendLine("  <textureNoFocus>-</textureNoFocus>");
+                rawXML.AppendLine("  <label>" + formatXMLChar(item.name) + "</label>");
+                rawXML.AppendLine("  <font>font16</font>");
+                rawXML.AppendLine("  <textcolor>ffffffff</textcolor>");
+                rawXML.AppendLine("  <textColorNoFocus>ffc9c9c9</textColorNoFocus>");
+                if (IsInteger(item.hyperlink))
+                {
+                    rawXML.AppendLine("  <hyperlink>" + item.hyperlink + "</hyperlink>");
+                }
+                else
+                {
+                    // Exit, Restart and Shutdown open no window: their name is the action.
+                    rawXML.AppendLine("  <action>" + formatXMLChar(item.hyperlink) + "</action>");
+                }
+                rawXML.AppendLine("  <onleft>" + (Int32.Parse(menuItems1[(i + menuItems1.Count - 1) % menuItems1.Count].id) + 700) + "</onleft>");
+                rawXML.AppendLine("  <onright>" + (Int32.Parse(menuItems1[(i + 1) % menuItems1.Count].id) + 700) + "</onright>");
+                rawXML.AppendLine("</control>");
+                rawXML.AppendLine("");
+
+                if (showCaptions)
+                {
+                    string[] captions = { item.caption1, item.caption2 };
+                    for (int c = 0; c < captions.Length; c++)
+                    {
+                        rawXML.AppendLine("<control>");
+                        rawXML.AppendLine("  <description>Menu Item " + i + " Caption " + (c + 1) + "</description>");
+                        rawXML.AppendLine("  <type>label</type>");
+                        rawXML.AppendLine("  <id>0</id>");
+                        rawXML.AppendLine("  <posX>40</posX>");
+                        rawXML.AppendLine("  <posY>" + (posY + 45 + c * 30) + "</posY>");
+                        rawXML.AppendLine("  <width>800</width>");
+                        rawXML.AppendLine("  <font>font14</font>");
+                        rawXML.AppendLine("  <textcolor>ffc9c9c9</textcolor>");
+                        rawXML.AppendLine("  <label>" + formatXMLChar(captions[c]) + "</label>");
+                        rawXML.AppendLine("  <visible>Control.HasFocus(" + id + ")</visible>");
+                        rawXML.AppendLine("</control>");
+                        rawXML.AppendLine("");
+                    }
+                }
+                posX = posX + width + 10;
+            }
+
+            rawXML.AppendLine("</controls>");
+            rawXML.AppendLine("</window>");
+        }
+
+        /// <summary>
+        /// Appends the import file of the latest-media controls to rawXML, whose ids the
+        /// background conditions name: three for the moving-pictures item, two for the TV-series
+        /// item, three for the music item and one for the weather item. A group is written only
+        /// when its item is in the menu (its id is not 0), and is shown while its menu button or
+        /// one of its own controls has focus.
+        /// </summary>
+        private void writeLatest()
+        {
+            //GENERATE LATEST
+            int weather = idWeather.Length > 0 ? Int32.Parse(idWeather) : 0;
+            // The first number of a group is its item's id, the others its controls' ids.
+            int[][] groups = {
+                new int[] { idMovingPictures1, 91919991, 91919992, 91919993 },
+                new int[] { idTVSeries, 91919994, 91919995 },
+                new int[] { idMusic1, 91919997, 91919998, 91919999 },
+                new int[] { weather, 73071091 } };
+
+            rawXML.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>");
+            rawXML.AppendLine("<window>");
+            rawXML.AppendLine("<controls>");
+            rawXML.AppendLine(" ");
+
+            foreach (int[] group in groups)
+            {
+                if (group[0] == 0) { continue; }
+                string visible = "Control.HasFocus(" + (group[0] + 700) + ")";
+                for (int i = 1; i < group.Length; i++)
+                {
+                    visible = visible + "|Control.HasFocus(" + group[i] + ")";
+                }
+                for (int i = 1; i < group.Length; i++)
+                {
+                    rawXML.AppendLine("<control>");
+                    rawXML.AppendLine("  <description>Latest " + i + "</description>");
+                    rawXML.AppendLine("  <type>button</type>");
+                    rawXML.AppendLine("  <id>" + group[i] + "</id>");
+                    rawXML.AppendLine("  <posX>" + (40 + (i - 1) * 400) + "</posX>");
+                    rawXML.AppendLine("  <posY>500</posY>");
+                    rawXML.AppendLine("  <width>380</width>");
+                    rawXML.AppendLine("  <height>30</height>");
+                    rawXML.AppendLine("  <label>Latest " + i + "</label>");
+                    rawXML.AppendLine("  <font>font14</font>");
+                    rawXML.AppendLine("  <onup>" + (group[0] + 700) + "</onup>");
+                    rawXML.AppendLine("  <onleft>" + group[i == 1 ? group.Length - 1 : i - 1] + "</onleft>");
+                    rawXML.AppendLine("  <onright>" + group[i == group.Length - 1 ? 1 : i + 1] + "</onright>");
+                    rawXML.AppendLine("  <visible>" + visible + "</visible>");
+                    rawXML.AppendLine("</control>");
+                    rawXML.AppendLine("");
+                }
+            }
+
+            rawXML.AppendLine("</controls>");
+            rawXML.AppendLine("</window>");
+        }
+
+        /// <summary>
+        /// Appends the basic home window to rawXML. It first fills bgItems, one a menu item with
+        /// the id of its button, and has makeMultiImagePart2_Horizontal write the backgrounds into
+        /// rawXMLBg. button2_Click puts the define tags and the backgrounds in place of the two
+        /// marker comments, so both are written verbatim, the backgrounds first in the controls so
+        /// that they lie beneath the rest.
+        /// </summary>
+        private void writeBasichome()
+        {
+            //GENERATE BASICHOME
+            foreach (menuItem item in menuItems1)
+            {
+                bgItem bg = new bgItem();
+                bg.id = (Int32.Parse(item.id) + 700).ToString();
+                bg.imagePath = item.imagePath;
+                bgItems.Add(bg);
+            }
+            makeMultiImagePart2_Horizontal("horizontal");
+
+            rawXML.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>");
+            rawXML.AppendLine("<window>");
+            rawXML.AppendLine("<id>35</id>");
+            rawXML.AppendLine("<defaultcontrol>61700</defaultcontrol>");
+            rawXML.AppendLine("<allowoverlay>no</allowoverlay>");
+            rawXML.AppendLine("<disabletopbar>yes</disabletopbar>");
+            rawXML.AppendLine("<!-- RANDOM DEFINE TAGS WILL COME HERE -->");
+            rawXML.AppendLine("<controls>");
+            rawXML.AppendLine("<!-- MULTIPART WILL COME HERE -->");
+
+            // The backgrounds' conditions test whether these hidden controls are visible; the
+            // fanart plugin shows and hides them.
+            for (int id = 91919294; id <= 91919298; id++)
+            {
+                rawXML.AppendLine("<control>");
+                rawXML.AppendLine("  <description>Fanart Visibility " + id + "</description>");
+                rawXML.AppendLine("  <type>image</type>");
+                rawXML.AppendLine("  <id>" + id + "</id>");
+                rawXML.AppendLine("  <posX>0</posX>");
+                rawXML.AppendLine("  <posY>0</posY>");
+                rawXML.AppendLine("  <width>1</width>");
+                rawXML.AppendLine("  <height>1</height>");
+                rawXML.AppendLine("  <texture>-</texture>");
+                rawXML.AppendLine("  <visible>no</visible>");
+                rawXML.AppendLine("</control>");
+                rawXML.AppendLine("");
+            }
+
+            writeRssFeed();
+            rawXML.AppendLine("<import>basichome.menu.xml</import>");
+            rawXML.AppendLine("<import>common.basichome.latest.xml</import>");
+            rawXML.AppendLine(" ");
+            rawXML.AppendLine("</controls>");
+            rawXML.AppendLine("</window>");
         }
     }
 }

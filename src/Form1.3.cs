@@ -369,10 +369,7 @@ namespace CLRMenuEditor {
                     }
                 }
             }
-            // This test is case-sensitive and needs "weatherbg" after the first character. It
-            // differs from the lower-cased test in makeMultiImagePart2_Horizontal, which also
-            // matches at position zero.
-            if (module.IndexOf("weatherbg") > 0) {
+            if (module.ToLower().IndexOf("weatherbg") >= 0) {
                 if (retVal.Length > 0) {
                     retVal = retVal + "|Control.HasFocus(73071091)";
                 } else {

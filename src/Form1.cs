@@ -519,6 +519,8 @@ namespace CLRMenuEditor
       } // using (xmlreader)
     }
 
+    private static Regex _isNumber = new Regex(@"^\d+$");
+
     public static bool IsInteger(string theValue)
     {
       Match m = _isNumber.Match(theValue);

@@ -1,0 +1,8 @@
+namespace CLRMenuEditor
+{
+    public class bgItem
+    {
+        public string id;
+        public string imagePath;
+    }
+}

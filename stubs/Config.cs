@@ -1,0 +1,30 @@
+// Stand-in for the host's MediaPortal.Configuration library, which can't be had here.
+// Its folders come from the environment variable MEDIAPORTAL_DIR (default: the program's own
+// folder): the skins lie in its "skin" folder, the settings files in the folder itself.
+using System;
+using System.IO;
+
+namespace MediaPortal.Configuration
+{
+    public static class Config
+    {
+        public enum Dir { Config, Skin }
+
+        public static string GetFolder(Dir dir)
+        {
+            string root = Environment.GetEnvironmentVariable("MEDIAPORTAL_DIR");
+            if (string.IsNullOrEmpty(root)) { root = AppDomain.CurrentDomain.BaseDirectory; }
+            return dir == Dir.Skin ? Path.Combine(root, "skin") : root;
+        }
+
+        public static string GetFile(Dir dir, string name)
+        {
+            return Path.Combine(GetFolder(dir), name);
+        }
+    }
+}
+
+// The editor names this namespace of the host's, but uses nothing in it.
+namespace MediaPortal.Util
+{
+}
