@@ -588,6 +588,7 @@ namespace CLRMenuEditor {
             this.idMovingPictures2 = 0;
             this.idTVSeries = 0;
             this.idWeather = string.Empty;            
+            this.updateIndex = 999;
             
             this.used_list.Items.Clear();
             LoadBasichomeXML();
@@ -615,6 +616,90 @@ namespace CLRMenuEditor {
                 this.new_caption2.Text = this.AvailmenuItems[this.avail_list.SelectedIndex].caption2 == null ? "" : this.AvailmenuItems[this.avail_list.SelectedIndex].caption2; 
                 this.used_list.SelectedIndex = -1;            
             }
+        }
+
+
+        /// <summary>
+        /// The counterpart of avail_list_SelectedIndexChanged for the menu list: fills the fields
+        /// from the selected menu item and marks it for update by add_button. menuItems1 must
+        /// match used_list index for index.
+        /// </summary>
+        private void used_list_SelectedIndexChanged(object sender, EventArgs e) {
+            if (this.used_list.SelectedIndex >= 0) {
+                updateIndex = this.used_list.SelectedIndex;
+                menuItem item = this.menuItems1[updateIndex];
+                this.new_windowid.Text = item.hyperlink == null ? "" : item.hyperlink;
+                this.new_name.Text = item.name == null ? "" : item.name;
+                this.new_imagepath.Text = item.imagePath == null ? "" : item.imagePath;
+                this.new_caption1.Text = item.caption1 == null ? "" : item.caption1;
+                this.new_caption2.Text = item.caption2 == null ? "" : item.caption2;
+            }
+        }
+
+        /// <summary>
+        /// Makes a menu item from the fields and appends it, or, with updateIndex not 999,
+        /// replaces the item at updateIndex. A Fanart Plugin background is comboBox16's choice.
+        /// </summary>
+        private void add_button_Click(object sender, EventArgs e) {
+            if (!ValidateAllFields()) {
+                MessageBox.Show("Please enter a name and choose a background type!");
+                return;
+            }
+            menuItem item = new menuItem();
+            item.hyperlink = this.new_windowid.Text;
+            item.name = this.new_name.Text;
+            if (this.comboBox5.SelectedItem.Equals("Fanart Plugin")) {
+                item.imagePath = this.comboBox16.Text;
+            } else {
+                item.imagePath = this.new_imagepath.Text;
+            }
+            item.caption1 = this.new_caption1.Text;
+            item.caption2 = this.new_caption2.Text;
+            if (updateIndex == 999) {
+                this.menuItems1.Add(item);
+                this.used_list.Items.Add(item.name);
+            } else {
+                this.menuItems1[updateIndex] = item;
+                this.used_list.Items[updateIndex] = item.name;
+            }
+        }
+
+        private void remove_button_Click(object sender, EventArgs e) {
+            int index = this.used_list.SelectedIndex;
+            if (index >= 0) {
+                this.menuItems1.RemoveAt(index);
+                this.used_list.Items.RemoveAt(index);
+                // Nothing is selected now, so the next add appends.
+                updateIndex = 999;
+            }
+        }
+
+        private void up_button_Click(object sender, EventArgs e) {
+            moveMenuItem(-1);
+        }
+
+        private void down_button_Click(object sender, EventArgs e) {
+            moveMenuItem(1);
+        }
+
+        /// <summary>
+        /// Swaps the selected menu item with its neighbour offset places away, in both lists, and
+        /// keeps it selected. With nothing selected, or past either end, nothing changes.
+        /// </summary>
+        private void moveMenuItem(int offset) {
+            int index = this.used_list.SelectedIndex;
+            int target = index + offset;
+            if (index < 0 || target < 0 || target >= this.menuItems1.Count) { return; }
+            menuItem item = this.menuItems1[index];
+            this.menuItems1[index] = this.menuItems1[target];
+            this.menuItems1[target] = item;
+            this.used_list.Items[index] = this.menuItems1[index].name;
+            this.used_list.Items[target] = item.name;
+            this.used_list.SelectedIndex = target;
+        }
+
+        private void button6_Click(object sender, EventArgs e) {
+            DoSave();
         }
         
         private void comboBox5_SelectedIndexChanged(object sender, EventArgs e) {

@@ -211,6 +211,7 @@ namespace CLRMenuEditor
             this.add_button.Name = "add_button";
             this.add_button.Size = new System.Drawing.Size(120, 23);
             this.add_button.Text = "Add / Update";
+            this.add_button.Click += new System.EventHandler(this.add_button_Click);
             // 
             // groupBox16
             // 
@@ -228,6 +229,7 @@ namespace CLRMenuEditor
             this.used_list.Location = new System.Drawing.Point(6, 19);
             this.used_list.Name = "used_list";
             this.used_list.Size = new System.Drawing.Size(200, 433);
+            this.used_list.SelectedIndexChanged += new System.EventHandler(this.used_list_SelectedIndexChanged);
             // 
             // up_button
             // 
@@ -235,6 +237,7 @@ namespace CLRMenuEditor
             this.up_button.Name = "up_button";
             this.up_button.Size = new System.Drawing.Size(70, 23);
             this.up_button.Text = "Up";
+            this.up_button.Click += new System.EventHandler(this.up_button_Click);
             // 
             // down_button
             // 
@@ -242,6 +245,7 @@ namespace CLRMenuEditor
             this.down_button.Name = "down_button";
             this.down_button.Size = new System.Drawing.Size(70, 23);
             this.down_button.Text = "Down";
+            this.down_button.Click += new System.EventHandler(this.down_button_Click);
             // 
             // remove_button
             // 
@@ -249,6 +253,7 @@ namespace CLRMenuEditor
             this.remove_button.Name = "remove_button";
             this.remove_button.Size = new System.Drawing.Size(70, 23);
             this.remove_button.Text = "Remove";
+            this.remove_button.Click += new System.EventHandler(this.remove_button_Click);
             // 
             // groupBox2
             // 
@@ -283,6 +288,7 @@ namespace CLRMenuEditor
             this.button6.Name = "button6";
             this.button6.Size = new System.Drawing.Size(100, 23);
             this.button6.Text = "Save";
+            this.button6.Click += new System.EventHandler(this.button6_Click);
             // 
             // button2
             // 

@@ -168,5 +168,102 @@ namespace CLRMenuEditor.Tests
             Assert.Contains(visible, v => v.StartsWith("[[Control.HasFocus(61702)|Control.HasFocus(91919994)"));
             Assert.Equal(2, home.Descendants("control").Count(c => ((string)c.Element("description")).StartsWith("RSS")));
         }
+
+        [Fact]
+        public void LoadMapsOldRandomNamesAndSetsTheRssFlag()
+        {
+            Load("False", "myMusicGenres.xml", "Random Music", "501", "myWeather.xml", "weatherbg", "2600");
+            Assert.Equal(new[] { "myMusicGenres.xml", "myWeather.xml" }, Listed("used_list"));
+            Assert.False(Find<CheckBox>("checkBox1").Checked);
+            Find<ListBox>("used_list").SelectedIndex = 0;
+            Assert.Equal("Random Music - Scraper", Find<TextBox>("new_imagepath").Text);
+            Assert.Equal("501", Find<TextBox>("new_windowid").Text);
+
+            // A new load ends the update of the selected item: the next add appends.
+            Assert.Equal(0, Click("button4"));
+            Find<ComboBox>("comboBox5").SelectedItem = "Single Image";
+            Assert.Equal(0, Click("add_button"));
+            Assert.Equal(new[] { "myMusicGenres.xml", "myWeather.xml", "myMusicGenres.xml" }, Listed("used_list"));
+        }
+
+        // Picks an available page, chooses a background type and adds or updates the menu item.
+        void Add(string page, string type)
+        {
+            ListBox avail = Find<ListBox>("avail_list");
+            avail.SelectedIndex = avail.Items.IndexOf(page);
+            Find<ComboBox>("comboBox5").SelectedItem = type;
+            Assert.Equal(0, Click("add_button"));
+        }
+
+        [Fact]
+        public void AddIsRefusedWithoutANameOrABackgroundType()
+        {
+            Find<TextBox>("new_name").Text = "Music";
+            Assert.Equal(1, Click("add_button"));
+            Find<ComboBox>("comboBox5").SelectedItem = "Single Image";
+            Find<TextBox>("new_name").Text = "";
+            Assert.Equal(1, Click("add_button"));
+            Assert.Empty(Listed("used_list"));
+        }
+
+        [Fact]
+        public void AddAppendsAndUpdatesTheSelectedItem()
+        {
+            Add("myMusicGenres.xml", "Single Image");
+            Find<ComboBox>("comboBox16").SelectedItem = "Random TVSeries";
+            Add("myTVSeries.xml", "Fanart Plugin");
+            Assert.Equal(new[] { "myMusicGenres.xml", "myTVSeries.xml" }, Listed("used_list"));
+
+            ListBox used = Find<ListBox>("used_list");
+            used.SelectedIndex = 1;
+            Assert.Equal("9811", Find<TextBox>("new_windowid").Text);
+            Assert.Equal("Random TVSeries", Find<TextBox>("new_imagepath").Text);
+            Find<TextBox>("new_name").Text = "TV Series";
+            Assert.Equal(0, Click("add_button"));
+            Assert.Equal(new[] { "myMusicGenres.xml", "TV Series" }, Listed("used_list"));
+        }
+
+        [Fact]
+        public void RemoveAndMoveKeepBothListsInStep()
+        {
+            Load("True", "a", "ba", "1", "b", "bb", "2", "c", "bc", "3");
+            ListBox used = Find<ListBox>("used_list");
+            Click("up_button");
+            used.SelectedIndex = 0;
+            Click("up_button");
+            Assert.Equal(new[] { "a", "b", "c" }, Listed("used_list"));
+            Click("down_button");
+            Assert.Equal(new[] { "b", "a", "c" }, Listed("used_list"));
+            Assert.Equal(1, used.SelectedIndex);
+            used.SelectedIndex = 2;
+            Click("down_button");
+            Click("up_button");
+            Assert.Equal(new[] { "b", "c", "a" }, Listed("used_list"));
+            Click("remove_button");
+            Assert.Equal(new[] { "b", "a" }, Listed("used_list"));
+            // Nothing is selected after a remove: add appends the removed item's fields.
+            Find<ComboBox>("comboBox5").SelectedItem = "Single Image";
+            Assert.Equal(0, Click("add_button"));
+            Assert.Equal(new[] { "b", "a", "c" }, Listed("used_list"));
+            used.SelectedIndex = 1;
+            Assert.Equal("ba", Find<TextBox>("new_imagepath").Text);
+        }
+
+        [Fact]
+        public void SaveThenLoadGivesTheSameMenu()
+        {
+            Add("myWeather.xml", "Single Image");
+            Add("Exit", "Multiple Images");
+            Find<CheckBox>("checkBox1").Checked = false;
+            Click("button6");
+
+            form.Dispose();
+            form = Start();
+            Assert.Equal(0, Click("button4"));
+            Assert.Equal(new[] { "myWeather.xml", "Exit" }, Listed("used_list"));
+            Assert.False(Find<CheckBox>("checkBox1").Checked);
+            Find<ListBox>("used_list").SelectedIndex = 1;
+            Assert.Equal("shutdownbg", Find<TextBox>("new_imagepath").Text);
+        }
     }
 }
