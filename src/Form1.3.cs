@@ -618,7 +618,6 @@ namespace CLRMenuEditor {
             }
         }
 
-
         /// <summary>
         /// The counterpart of avail_list_SelectedIndexChanged for the menu list: fills the fields
         /// from the selected menu item and marks it for update by add_button. menuItems1 must
