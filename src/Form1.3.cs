@@ -587,6 +587,9 @@ namespace CLRMenuEditor {
             this.idMovingPictures1 = 0;
             this.idMovingPictures2 = 0;
             this.idTVSeries = 0;
+            this.idTV1 = 0;
+            this.idTV2 = 0;
+            this.idTV3 = 0;
             this.idWeather = string.Empty;            
             this.updateIndex = 999;
             

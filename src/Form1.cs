@@ -142,7 +142,9 @@ namespace CLRMenuEditor
           if (!exclude)
           {
             // show the windows ids
-            XPathDocument doc = new XPathDocument(file.FullName);
+            XPathDocument doc;
+            try { doc = new XPathDocument(file.FullName); }
+            catch (Exception e1) { MessageBox.Show(e1.ToString(), "Error"); continue; }
             XPathNavigator nav;
             nav = doc.CreateNavigator();
             XPathNodeIterator iter = nav.Select("/window/id");
@@ -541,7 +543,7 @@ namespace CLRMenuEditor
 
         try
         {
-          XPathDocument doc = new XPathDocument(@"C:\Documents and Settings\All Users\Application Data\Team MediaPortal\MediaPortal\language\strings_en.xml");
+          XPathDocument doc = new XPathDocument(Config.GetFolder(Config.Dir.Language) + "\\strings_en.xml");
           XPathNavigator nav = doc.CreateNavigator();
           XPathExpression exp = nav.Compile("/Language/Section/String[@id='" + s + "']");
           XPathNodeIterator iter = nav.Select(exp);
