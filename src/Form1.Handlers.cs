@@ -33,9 +33,8 @@ namespace CLRMenuEditor {
 
             // Hashtable does not keep insertion order, so the controls and their BACKGROUND
             // numbers follow hash order, not menu order.
-            ICollection ic = ht.Values;
             int ibg = 0;
-            foreach (string value in ic) {
+            foreach (string value in ht.Values) {
                 // The match is lower-cased, so WeatherBG anywhere in the path takes this branch.
                 // The texture ignores the path and is built from the weather property; only the
                 // visibility condition uses the path.
@@ -441,7 +440,7 @@ namespace CLRMenuEditor {
             string path = folderMp + "\\basichome.menu.xml";
             System.IO.StreamWriter sW = new System.IO.StreamWriter(path);
             try { writeBasichomeMenu(0, false); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             // Each writer's output is read from rawXML, so it is cleared before the next file.
             // Without this, each file would also hold the previous one.
             rawXML = new StringBuilder();
@@ -450,25 +449,25 @@ namespace CLRMenuEditor {
             path = folderMp + "\\basichome.menu2.xml";
             sW = new System.IO.StreamWriter(path);
             try { writeBasichomeMenu(457, false); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             rawXML = new StringBuilder();
 
             path = folderMp + "\\basichome.menu3.xml";
             sW = new System.IO.StreamWriter(path);
             try { writeBasichomeMenu(0, true); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             rawXML = new StringBuilder();
 
             path = folderMp + "\\basichome.menu4.xml";
             sW = new System.IO.StreamWriter(path);
             try { writeBasichomeMenu(616, true); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             rawXML = new StringBuilder();
 
             path = folderMp + "\\common.basichome.latest.xml";
             sW = new System.IO.StreamWriter(path);
             try { writeLatest(); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             rawXML = new StringBuilder();
 
             path = folderMp + "\\BasicHome.xml";
@@ -486,18 +485,18 @@ namespace CLRMenuEditor {
                 temp = temp.Replace("<!-- RANDOM DEFINE TAGS WILL COME HERE -->", rawXMLDefineTags.ToString());
                 sW.Write(temp);
             }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             rawXML = new StringBuilder();
 
             path = folderMp + "\\myHome.xml";  sW = new System.IO.StreamWriter(path);
             try { writeHome(); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
             rawXML = new StringBuilder();
 
             path = folderMp + "\\myHomePlugIns.xml";
             sW = new System.IO.StreamWriter(path);
             try { writePlugins(); sW.Write(rawXML.ToString()); }
-            finally { if (sW != null) { ((IDisposable)sW).Dispose(); } }
+            finally { if (sW != null) { sW.Dispose(); } }
 
             MessageBox.Show("New Basichome Generated!");
         }

@@ -145,8 +145,7 @@ namespace CLRMenuEditor
             XPathDocument doc;
             try { doc = new XPathDocument(file.FullName); }
             catch (Exception e1) { MessageBox.Show(e1.ToString(), "Error"); continue; }
-            XPathNavigator nav;
-            nav = doc.CreateNavigator();
+            XPathNavigator nav = doc.CreateNavigator();
             XPathNodeIterator iter = nav.Select("/window/id");
             
             // show only if we have a window id, some of the pages can have no window id
@@ -344,7 +343,7 @@ namespace CLRMenuEditor
     {
       int i = 0;
 
-      String xmlfile = MediaPortal.Configuration.Config.GetFile(Config.Dir.Config, "CLR.xml"); ;
+      String xmlfile = MediaPortal.Configuration.Config.GetFile(Config.Dir.Config, "CLR.xml");
       using (MediaPortal.Profile.Settings xmlwriter = new MediaPortal.Profile.Settings(xmlfile))
       {
         // remove all items
