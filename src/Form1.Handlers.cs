@@ -22,12 +22,12 @@ namespace CLRMenuEditor {
         /// </summary>
         private void makeMultiImagePart2_Horizontal(string layout) {
             Hashtable ht = new Hashtable();
-            foreach (menuItem item1 in this.menuItems1) {
+            foreach (menuItem item in this.menuItems) {
                 try {
                     // Hashtable.Add throws on a duplicate key and the empty catch drops it, so
                     // each path is written once. A null imagePath also throws here and is skipped
                     // the same way.
-                    ht.Add(item1.imagePath, item1.imagePath);//for list of unique backgrounds
+                    ht.Add(item.imagePath, item.imagePath);//for list of unique backgrounds
                 } catch{}
             }
 
@@ -387,7 +387,7 @@ namespace CLRMenuEditor {
         private void button2_Click(object sender, EventArgs e) {
             // With fewer than four items nothing is written, and the existing files stay as they
             // were.
-            if (this.menuItems1.Count < 4) {
+            if (this.menuItems.Count < 4) {
                 MessageBox.Show("Aborting, you must have at least four menu items!");
                 return;
             }
@@ -399,7 +399,7 @@ namespace CLRMenuEditor {
             this.bgItems = new List<bgItem>();
             //generate id for each hyperlink
             int i = 0;
-            foreach (menuItem item in this.menuItems1) {
+            foreach (menuItem item in this.menuItems) {
                 // Ids come from list position, so the first item gets 61000 and the fifth gets
                 // 61004. Reordering the list changes every id. hyperlink must not be null here, or
                 // Equals throws. If two items share a hyperlink, the later item's id wins.
@@ -559,7 +559,7 @@ namespace CLRMenuEditor {
             addToDefineTagsHash(ht,"#useRandomTVSeriesFanart:", "No");
 
             //these will override the initial set of TAGS
-            foreach (menuItem item in this.menuItems1) {
+            foreach (menuItem item in this.menuItems) {
                 handleDefineTags(item, ht);
             }
             foreach (DictionaryEntry entry in ht) {
@@ -574,7 +574,7 @@ namespace CLRMenuEditor {
         private void button4_Click(object sender, EventArgs e) {
             //reset globals....
             this.rawXML = new StringBuilder();
-            this.menuItems1 = new List<menuItem>();
+            this.menuItems = new List<menuItem>();
             this.rawXMLDefineTags = new StringBuilder();
             this.rawXMLBg = new StringBuilder();
             this.bgItems = new List<bgItem>();
@@ -622,13 +622,13 @@ namespace CLRMenuEditor {
 
         /// <summary>
         /// The counterpart of avail_list_SelectedIndexChanged for the menu list: fills the fields
-        /// from the selected menu item and marks it for update by add_button. menuItems1 must
+        /// from the selected menu item and marks it for update by add_button. menuItems must
         /// match used_list index for index.
         /// </summary>
         private void used_list_SelectedIndexChanged(object sender, EventArgs e) {
             if (this.used_list.SelectedIndex >= 0) {
                 updateIndex = this.used_list.SelectedIndex;
-                menuItem item = this.menuItems1[updateIndex];
+                menuItem item = this.menuItems[updateIndex];
                 this.new_windowid.Text = item.hyperlink == null ? "" : item.hyperlink;
                 this.new_name.Text = item.name == null ? "" : item.name;
                 this.new_imagepath.Text = item.imagePath == null ? "" : item.imagePath;
@@ -657,10 +657,10 @@ namespace CLRMenuEditor {
             item.caption1 = this.new_caption1.Text;
             item.caption2 = this.new_caption2.Text;
             if (updateIndex == 999) {
-                this.menuItems1.Add(item);
+                this.menuItems.Add(item);
                 this.used_list.Items.Add(item.name);
             } else {
-                this.menuItems1[updateIndex] = item;
+                this.menuItems[updateIndex] = item;
                 this.used_list.Items[updateIndex] = item.name;
             }
         }
@@ -668,7 +668,7 @@ namespace CLRMenuEditor {
         private void remove_button_Click(object sender, EventArgs e) {
             int index = this.used_list.SelectedIndex;
             if (index >= 0) {
-                this.menuItems1.RemoveAt(index);
+                this.menuItems.RemoveAt(index);
                 this.used_list.Items.RemoveAt(index);
                 // Nothing is selected now, so the next add appends.
                 updateIndex = 999;
@@ -690,11 +690,11 @@ namespace CLRMenuEditor {
         private void moveMenuItem(int offset) {
             int index = this.used_list.SelectedIndex;
             int target = index + offset;
-            if (index < 0 || target < 0 || target >= this.menuItems1.Count) { return; }
-            menuItem item = this.menuItems1[index];
-            this.menuItems1[index] = this.menuItems1[target];
-            this.menuItems1[target] = item;
-            this.used_list.Items[index] = this.menuItems1[index].name;
+            if (index < 0 || target < 0 || target >= this.menuItems.Count) { return; }
+            menuItem item = this.menuItems[index];
+            this.menuItems[index] = this.menuItems[target];
+            this.menuItems[target] = item;
+            this.used_list.Items[index] = this.menuItems[index].name;
             this.used_list.Items[target] = item.name;
             this.used_list.SelectedIndex = target;
         }

@@ -475,9 +475,9 @@ namespace CLRMenuEditor
             rawXML.AppendLine(" ");
 
             int posX = 40;
-            for (int i = 0; i < menuItems1.Count; i++)
+            for (int i = 0; i < menuItems.Count; i++)
             {
-                menuItem item = menuItems1[i];
+                menuItem item = menuItems[i];
                 int id = Int32.Parse(item.id) + 700;
                 int width = GetMenuLength(item.name) * 14 + 30;
                 rawXML.AppendLine("<control>");
@@ -503,8 +503,8 @@ namespace CLRMenuEditor
                     // Exit, Restart and Shutdown open no window: their name is the action.
                     rawXML.AppendLine("  <action>" + formatXMLChar(item.hyperlink) + "</action>");
                 }
-                rawXML.AppendLine("  <onleft>" + (Int32.Parse(menuItems1[(i + menuItems1.Count - 1) % menuItems1.Count].id) + 700) + "</onleft>");
-                rawXML.AppendLine("  <onright>" + (Int32.Parse(menuItems1[(i + 1) % menuItems1.Count].id) + 700) + "</onright>");
+                rawXML.AppendLine("  <onleft>" + (Int32.Parse(menuItems[(i + menuItems.Count - 1) % menuItems.Count].id) + 700) + "</onleft>");
+                rawXML.AppendLine("  <onright>" + (Int32.Parse(menuItems[(i + 1) % menuItems.Count].id) + 700) + "</onright>");
                 rawXML.AppendLine("</control>");
                 rawXML.AppendLine("");
 
@@ -601,7 +601,7 @@ namespace CLRMenuEditor
         private void writeBasichome()
         {
             //GENERATE BASICHOME
-            foreach (menuItem item in menuItems1)
+            foreach (menuItem item in menuItems)
             {
                 bgItem bg = new bgItem();
                 bg.id = (Int32.Parse(item.id) + 700).ToString();

@@ -23,7 +23,7 @@ namespace CLRMenuEditor
   {
       StringBuilder rawXML = new StringBuilder();
       List<menuItem> AvailmenuItems = new List<menuItem>();
-      List<menuItem> menuItems1 = new List<menuItem>();
+      List<menuItem> menuItems = new List<menuItem>();
       private int idPictures;
       private int idMusic1;
       private int idMusic2;
@@ -211,110 +211,110 @@ namespace CLRMenuEditor
     /// </summary>
     private string getFolderName(string s) 
     {
-      string result = s.ToLower();
-      string def = "pluginsbg";
+      string name = s.ToLower();
+      string folder = "pluginsbg";
 
-      if (result.IndexOf("emulator") >= 0) 
+      if (name.IndexOf("emulator") >= 0) 
       {
-        def = "emulator";
+        folder = "emulator";
       }
-      else if (result.IndexOf("programs") >= 0) 
+      else if (name.IndexOf("programs") >= 0) 
       {
-        def = "games";
+        folder = "games";
       }
-      else if (result.IndexOf("lastfm") >= 0) 
+      else if (name.IndexOf("lastfm") >= 0) 
       {
-        def = "lastfm";
+        folder = "lastfm";
       }
-      else if (result.IndexOf("lyrics") >= 0) 
+      else if (name.IndexOf("lyrics") >= 0) 
       {
-        def = "lyrics";
+        folder = "lyrics";
       }
-      else if (result.IndexOf("mediaslayer") >= 0) 
+      else if (name.IndexOf("mediaslayer") >= 0) 
       {
-        def = "movies";
+        folder = "movies";
       }
-      else if (result.IndexOf("films") >= 0) 
+      else if (name.IndexOf("films") >= 0) 
       {
-        def = "movies";
+        folder = "movies";
       }
-      else if (result.IndexOf("movingpictures") >= 0) 
+      else if (name.IndexOf("movingpictures") >= 0) 
       {
-        def = "movies";
+        folder = "movies";
       }
-      else if (result.IndexOf("video") >= 0) 
+      else if (name.IndexOf("video") >= 0) 
       {
-        def = "movies";
+        folder = "movies";
       }
-      else if (result.IndexOf("dvd") >= 0) 
+      else if (name.IndexOf("dvd") >= 0) 
       {
-        def = "movies";
+        folder = "movies";
       }
-      else if (result.IndexOf("youtube") >= 0) 
+      else if (name.IndexOf("youtube") >= 0) 
       {
-        def = "movies";
+        folder = "movies";
       }
-      else if (result.IndexOf("globalsearch") >= 0) 
+      else if (name.IndexOf("globalsearch") >= 0) 
       {
-        def = "music";
+        folder = "music";
       }
-      else if (result.IndexOf("music") >= 0) 
+      else if (name.IndexOf("music") >= 0) 
       {
-        def = "music";
+        folder = "music";
       }
-      else if (result.IndexOf("mvids") >= 0) 
+      else if (name.IndexOf("mvids") >= 0) 
       {
-        def = "music";
+        folder = "music";
       }
-      else if (result.IndexOf("pics") >= 0) 
+      else if (name.IndexOf("pics") >= 0) 
       {
-        def = "pictures";
+        folder = "pictures";
       }
-      else if (result.IndexOf("radio") >= 0) 
+      else if (name.IndexOf("radio") >= 0) 
       {
-        def = "radio";
+        folder = "radio";
       }
-      else if (result.IndexOf("settings") >= 0) 
+      else if (name.IndexOf("settings") >= 0) 
       {
-        def = "settings";
+        folder = "settings";
       }
-      else if (result.IndexOf("mynumberplace") >= 0) 
+      else if (name.IndexOf("mynumberplace") >= 0) 
       {
-        def = "suduko";
+        folder = "suduko";
       }
-      else if (result.IndexOf("tetris") >= 0) 
+      else if (name.IndexOf("tetris") >= 0) 
       {
-        def = "tetris";
+        folder = "tetris";
       }
-      else if (result.IndexOf("guide") >= 0) 
+      else if (name.IndexOf("guide") >= 0) 
       {
-        def = "tvguide";
+        folder = "tvguide";
       }
-      else if (result.IndexOf("4tr") >= 0) 
+      else if (name.IndexOf("4tr") >= 0) 
       {
-        def = "tv";
+        folder = "tv";
       }
-      else if (result.IndexOf("tvseries") >= 0) 
+      else if (name.IndexOf("tvseries") >= 0) 
       {
-        def = "tvseries";
+        folder = "tvseries";
       }
-      else if (result.IndexOf("tv") >= 0) 
+      else if (name.IndexOf("tv") >= 0) 
       {
-        def = "tv";
+        folder = "tv";
       }
-      else if (result.IndexOf("dripper") >= 0) 
+      else if (name.IndexOf("dripper") >= 0) 
       {
-        def = "tv";
+        folder = "tv";
       }
-      else if (result.IndexOf("weather") >= 0) 
+      else if (name.IndexOf("weather") >= 0) 
       {
-        def = "weatherbg";
+        folder = "weatherbg";
       }
-      else if (result.IndexOf("map") >= 0) 
+      else if (name.IndexOf("map") >= 0) 
       {
-        def = "worldmap";
+        folder = "worldmap";
       }
-      return def;
+      return folder;
     }
 
     private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -372,7 +372,7 @@ namespace CLRMenuEditor
         j = 0;
         // Items are written from slot 0 with no gaps, in the same order as used_list. Loading
         // depends on this.
-        foreach (menuItem m in menuItems1)
+        foreach (menuItem m in menuItems)
         {
           xmlwriter.SetValue("CLR", "menuItemName_" + i, m.name);
           xmlwriter.SetValue("CLR", "menuItemBg_" + i, m.imagePath);
@@ -438,9 +438,9 @@ namespace CLRMenuEditor
             m.hyperlink = xmlreader.GetValueAsString("CLR", "menuItemHyperlink_" + f, "");
             m.caption1 = xmlreader.GetValueAsString("CLR", "menuItemCaption1_" + f, "");
             m.caption2 = xmlreader.GetValueAsString("CLR", "menuItemCaption2_" + f, "");
-            // menuItems1 and used_list are filled together, so the same index refers to the same
+            // menuItems and used_list are filled together, so the same index refers to the same
             // item in both.
-            menuItems1.Add(m);
+            menuItems.Add(m);
             used_list.Items.Add(m.name);
 
             // get tags
